@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using RALLEVIO.MakerGame.GameInput;
-using RALLEVIO.MakerGame.Behaviours.Controllers;
 using RALLEVIO.MakerGame.Behaviours.Views;
 using RALLEVIO.MakerGame.Core;
-using RALLEVIO.MakerGame.Model;
 
 /// <summary>
 /// Handles fire and immunity power-ups, coin pickups and their HUD, animation and sounds.

@@ -1,7 +1,6 @@
 using UnityEngine.UI;
 using RALLEVIO.MakerGame.Audio;
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.SceneManagement;
 using RALLEVIO.MakerGame.Core;
 using RALLEVIO.MakerGame.GameInput;
@@ -47,9 +46,8 @@ namespace RALLEVIO.MakerGame.Behaviours.Views {
         }
 
         public void NextLevel() {
-            BinaryFormatter bf = new BinaryFormatter();
-			using (FileStream fs = new FileStream (files [currentLevel].FullName, FileMode.Open)) {
-				LevelDataSerialize data = bf.Deserialize (fs) as LevelDataSerialize;
+			using (StreamReader reader = new StreamReader (files [currentLevel].FullName)) {
+				LevelDataSerialize data = JsonUtility.FromJson<LevelDataSerialize> (reader.ReadToEnd ());
 
 				levelData.m_height = data.m_height;
 				levelData.m_width = data.m_width;
