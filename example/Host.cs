@@ -96,7 +96,7 @@ public static class Host
     }
 
     /// <summary>The two meet as the physics engine would tell them: a trigger, or a collision whose contact
-    /// normal, as the first sees it, points up or down.</summary>
+    /// normal, as the first sees it, points up, down, left or right.</summary>
     static void Touch(GameObject first, GameObject second, string side)
     {
         Collider2D firstCollider = first.GetComponent<Collider2D>(), secondCollider = second.GetComponent<Collider2D>();
@@ -106,7 +106,8 @@ public static class Host
             second.SendMessage("OnTriggerEnter2D", firstCollider);
             return;
         }
-        Vector2 normal = side == "up" ? Vector2.up : side == "down" ? Vector2.down : throw new ArgumentException("up or down");
+        var normals = new Dictionary<string, Vector2> { { "up", Vector2.up }, { "down", Vector2.down }, { "left", Vector2.left }, { "right", Vector2.right } };
+        Vector2 normal = normals.TryGetValue(side, out Vector2 found) ? found : throw new ArgumentException("up, down, left or right");
         first.SendMessage("OnCollisionEnter2D", new Collision2D { collider = secondCollider, contacts = new[] { new ContactPoint2D { normal = normal } } });
         second.SendMessage("OnCollisionEnter2D", new Collision2D { collider = firstCollider, contacts = new[] { new ContactPoint2D { normal = normal * -1 } } });
     }

@@ -22,7 +22,7 @@ public class CloudManager : MonoBehaviour
 
         for (int i = 0; i < countClouds; i++)
         {
-            var go = Instantiate(go_glouds[Random.Range(0, go_glouds.Length - 1)], this.transform.position, Quaternion.identity);
+            var go = Instantiate(go_glouds[Random.Range(0, go_glouds.Length)], this.transform.position, Quaternion.identity);
             go.transform.SetParent(this.transform);
         }
         yield return new WaitForSeconds(1f);

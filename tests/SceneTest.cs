@@ -34,6 +34,23 @@ public abstract class SceneTest
 
     protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
+    /// <summary>An object that colliders can meet, as the level's prefabs are.</summary>
+    protected static GameObject Make(string name, string tag = "Untagged")
+    {
+        var made = new GameObject(name) { tag = tag };
+        made.AddComponent<Collider2D>();
+        return made;
+    }
+
+    /// <summary>An object under an inactive holder, as a prefab: no message reaches it, its clones are live.</summary>
+    protected static GameObject Prefab(string name)
+    {
+        GameObject holder = GameObject.Find("Prefabs") ?? new GameObject("Prefabs"), prefab = new GameObject(name);
+        prefab.transform.SetParent(holder.transform);
+        holder.SetActive(false);
+        return prefab;
+    }
+
     protected static string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
 
     /// <summary>Writes a saved level as MenuManager.Save writes it.</summary>
