@@ -64,9 +64,10 @@ public static class Host
                 default: throw new ArgumentException("unknown command");
             }
         }
-        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+        catch (Exception e)
         {
-            output.WriteLine(line + ": " + e.Message);
+            // As in the engine, a failed command is logged and the game goes on.
+            output.WriteLine(line + ": " + (e.InnerException ?? e).Message);
         }
         return Engine.Frame();
     }
