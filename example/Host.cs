@@ -54,7 +54,7 @@ public static class Host
                 case "press": Engine.Press(a[1]); break;
                 case "axis": Engine.SetAxis(a[1], Number(a[2])); break;
                 case "touch": Touch(Named(a[1]), Named(a[2]), a.Length > 3 ? a[3] : null); break;
-                case "move": Named(a[1]).transform.position = new Vector2(Number(a[2]), Number(a[3])); break;
+                case "move": Move(Named(a[1]), new Vector2(Number(a[2]), Number(a[3]))); break;
                 case "show": Show(output); break;
                 case "frames":
                     // The last of them runs after the command, as after every other.
@@ -70,6 +70,13 @@ public static class Host
             output.WriteLine(line + ": " + (e.InnerException ?? e).Message);
         }
         return Engine.Frame();
+    }
+
+    /// <summary>Puts an object where physics would have taken it, its body at rest there.</summary>
+    static void Move(GameObject target, Vector2 position)
+    {
+        target.transform.position = position;
+        if (target.GetComponent<Rigidbody2D>() is Rigidbody2D body) body.velocity = Vector2.zero;
     }
 
     static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
