@@ -27,24 +27,22 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            return Clone(original, source, source.transform.position, source.transform.rotation);
+            Transform source = SourceOf(original).transform;
+            return Instantiate(original, source.position, source.rotation);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return Clone(original, original as GameObject ?? ((Component)(Object)original).gameObject, position, rotation);
-        }
-
-        static T Clone<T>(T original, GameObject source, Vector3 position, Quaternion rotation) where T : Object
-        {
-            GameObject copy = GameObject.Clone(source, null);
+            GameObject source = SourceOf(original), copy = GameObject.Clone(source, null);
             copy.name = source.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             Engine.Wake();
             return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
         }
+
+        /// <summary>The object that a GameObject or a component stands for.</summary>
+        static GameObject SourceOf(Object original) { return original as GameObject ?? ((Component)original).gameObject; }
 
         public static Object FindObjectOfType(Type type) { return Engine.Live().Select(o => o.GetComponent(type)).FirstOrDefault(c => c != null); }
 
