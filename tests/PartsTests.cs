@@ -84,6 +84,8 @@ public class PartsTests : SceneTest
         audio.ChangeMusic(GameState.Winning);
         Assert.Same(audio.musicWinning, music.clip);
         Assert.False(music.loop);
+        audio.ChangeMusic(GameState.Playing);
+        Assert.True(music.loop);
         audio.ChangeEnginePitch(-1000, 2000);
         Assert.Equal(1.5f, engine.pitch);
         audio.ChangeEnginePitch(5000, 2000);

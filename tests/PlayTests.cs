@@ -154,6 +154,10 @@ public class PlayTests : SceneTest
         Assert.Equal("MusicOutOfLevel", Music.clip.name);
         Assert.False(Find<PlayerController2D>("Player").inputController.isActive);
         Assert.False(Find<Timer>("Timer").isActive);
+
+        Run("touch Finish Player");
+        Assert.Null(GameObject.Find("Views/Winning"));
+        Assert.Equal("MusicOutOfLevel", Music.clip.name);
     }
 
     [Fact]

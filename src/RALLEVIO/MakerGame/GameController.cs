@@ -61,7 +61,7 @@ namespace RALLEVIO.MakerGame
 	
 
 		protected void OnWinning() {
-			if(this.currentState == GameState.Winning) {
+			if(this.currentState != GameState.Playing) {
 				return;
 			}
 

@@ -102,6 +102,7 @@ namespace RALLEVIO.MakerGame.Audio {
 			switch (currentState) {
 				case GameState.Playing:
 					this.channelMusic.clip = this.musicGame;
+					this.channelMusic.loop = true;
 				break;
 
 				case GameState.OutOfLevel:
