@@ -33,16 +33,13 @@ public class LevelManager : MonoBehaviour
 
     public void DestroyLevel()
     {
-        GameObject curObj;
         // foreach visits every cell of the 2D array. Empty cells are null and skipped. Destroy
         // takes effect at frame end.
         foreach (GameObject obj in gridManager.items)
         {
-            curObj = obj as GameObject;
-
-            if (curObj != null)
+            if (obj != null)
             {
-                Destroy(curObj);
+                Destroy(obj);
             }
         }
     }
@@ -74,7 +71,7 @@ public class LevelManager : MonoBehaviour
 
                 if (name != "0")
                 {
-                    item = Instantiate((GameObject)Resources.Load<GameObject>("Prefabs/" + name), new Vector2(i, j), Quaternion.identity);
+                    item = Instantiate(Resources.Load<GameObject>("Prefabs/" + name), new Vector2(i, j), Quaternion.identity);
                     // The numeric name is what UpdateLevelData parses back into m_data.
                     item.name = name;
                     gridManager.items[i, j] = item;
@@ -93,16 +90,13 @@ public class LevelManager : MonoBehaviour
         }
 
         //update data level
-        GameObject curObj;
         foreach (GameObject obj in gridManager.items)
         {
-            curObj = obj as GameObject;
-
-            if (curObj != null)
+            if (obj != null)
             {
                 // Position is rounded to the nearest cell. The object name must parse as an int,
                 // or Convert throws.
-                levelData.m_data[Convert.ToInt32(curObj.transform.position.x) + (levelData.m_width * Convert.ToInt32(curObj.transform.position.y))] = Convert.ToInt32(curObj.name);
+                levelData.m_data[Convert.ToInt32(obj.transform.position.x) + (levelData.m_width * Convert.ToInt32(obj.transform.position.y))] = Convert.ToInt32(obj.name);
             }
         }
         // Any state with sky hidden is stored as Forest.

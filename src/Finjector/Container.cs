@@ -12,7 +12,7 @@ namespace Finjector
 
 		public Container()
 		{
-			(injectors as ICollection<IInjector>).Add(this);
+			injectors.Add(this);
 		}
 
 		#region IBinder implementation

@@ -11,7 +11,7 @@ namespace RALLEVIO.Platformer.Behaviours
         public float speed = 6.0f;
 
 		protected void Update() {
-            this.transform.Translate( (Vector3) this.direction * this.speed * Time.deltaTime);
+            this.transform.Translate( this.direction * this.speed * Time.deltaTime);
 		}
 	}
 }
