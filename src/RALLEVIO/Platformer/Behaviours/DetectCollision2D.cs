@@ -61,11 +61,11 @@ namespace RALLEVIO.Platformer.Behaviours
 		}
 
 		protected bool CheckCollision(Collision2D collision, bool pVectorUp){
-			bool lcollidUp = false;
+			bool lcollided = false;
 			if(pVectorUp){
 				for (int contact = 0; contact < collision.contacts.Length; contact++){
 					if (collision.contacts[contact].normal == Vector2.up){
-						lcollidUp = true;
+						lcollided = true;
 						break;
 					}
 				}
@@ -73,12 +73,12 @@ namespace RALLEVIO.Platformer.Behaviours
 			}else{
 				for (int contact = 0; contact < collision.contacts.Length; contact++){
 					if (collision.contacts[contact].normal == Vector2.down){
-						lcollidUp = true;
+						lcollided = true;
 						break;
 					}
 				}
 			}
-			return lcollidUp;
+			return lcollided;
 		}
 
     }
